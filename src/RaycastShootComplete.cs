@@ -147,6 +147,11 @@ public class RaycastShootComplete : MonoBehaviour {
                     target.Damage(gunDamage);
                 }
 
+                if (hit.collider.GetComponent<ShootableBox>() != null)
+                {
+                    hit.collider.GetComponent<ShootableBox>().Damage(gunDamage);
+                }
+
                 if (button != null)
                 {
                     button.Damage(gunDamage, score);
