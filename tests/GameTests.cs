@@ -85,7 +85,7 @@ public class GameTests
     }
 
     [Fact]
-    public void PlatformsMoveWithinTheirBoundsAndCarryThePlayer()
+    public void PlatformsMoveAndCarryThePlayerUntilHeLeaves()
     {
         foreach (var platform in new[] { "PlatformX", "PlatformZ" })
         {
