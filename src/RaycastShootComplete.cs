@@ -47,7 +47,7 @@ public class RaycastShootComplete : MonoBehaviour {
         
         if (guiTimer != null)
         {
-            guiPrompt.SetActive(true);
+            guiTimer.SetActive(true);
             
         }
         

@@ -23,11 +23,11 @@ public class Target_Rotate_X : MonoBehaviour {
         // and 1. They are not angles in degrees.
         if(transform.rotation.x < point1)
         {
-            dir = -1;
+            dir = 1;
         }
         else if (transform.rotation.x > point2)
         {
-            dir = 1;
+            dir = -1;
         }
 	}
 }

@@ -23,11 +23,11 @@ public class Target_Rotate_Z : MonoBehaviour {
         //if transform is < point 1, change direction
         if (transform.rotation.z < point1)
         {
-            dir = -1;
+            dir = 1;
         }
         else if (transform.rotation.z > point2)
         {
-            dir = 1;
+            dir = -1;
         }
     }
 }

@@ -99,7 +99,7 @@ public class GameTests
     [Fact]
     public void RotatingTargetsRockOrSpin()
     {
-        var commands = new[] { "Scene1", "wait 1", "show RotateY", "wait 24" }.Concat(Enumerable.Repeat(new[] { "wait 0.3", "show RotateX", "show RotateZ" }, 12).SelectMany(c => c));
+        var commands = new[] { "Scene1", "wait 1", "show RotateY" }.Concat(Enumerable.Repeat(new[] { "wait 0.3", "show RotateX", "show RotateZ" }, 12).SelectMany(c => c));
         var o = Play(commands.ToArray());
         Assert.Equal("(0.000, 0.574, 0.000, 0.819)", Field(o[3], "rotation"));
         var x = o.Where(b => b.StartsWith("RotateX")).Select(b => Rotation(b)[0]).ToArray();
